@@ -1,4 +1,8 @@
+using System;
+using System.Drawing;
 using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
 using WindowRenamer;
 using Xunit;
 
@@ -9,6 +13,19 @@ namespace WindowRenamer.Tests
 {
     public class MainFormTests
     {
+        static Control Find(Form form, string name)
+        {
+            return form.Controls[name];
+        }
+
+        static Form ShowTarget(string title)
+        {
+            Form target = new Form { Text = title, StartPosition = FormStartPosition.Manual, Location = new Point(400, 300), Size = new Size(200, 100) };
+            target.Show();
+            Application.DoEvents();
+            return target;
+        }
+
         [Fact]
         public void StartReplacesAStaleFinderWithTheEmbeddedOne()
         {
@@ -19,6 +36,32 @@ namespace WindowRenamer.Tests
             {
                 typeof(MainForm).Assembly.GetManifestResourceStream("WindowRenamer.ReturnWindow.exe").CopyTo(embedded);
                 Assert.Equal(embedded.ToArray(), File.ReadAllBytes("WindowFinder.exe"));
+            }
+        }
+
+        [Fact]
+        public void RenameRetitlesTheWindowByButtonAndByEnterOnly()
+        {
+            using (Form target = ShowTarget("Rename Target"))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                Find(form, "txtFindWindow").Text = "Rename Target";
+                Find(form, "txtNewName").Text = "Renamed Once";
+                ((Button)Find(form, "btnRename")).PerformClick();
+
+                Assert.NotEqual(IntPtr.Zero, MainForm.FindWindow(null, "Renamed Once"));
+                Assert.Equal(IntPtr.Zero, MainForm.FindWindow(null, "Rename Target"));
+                Assert.Equal("Renamed Once", Find(form, "txtFindWindow").Text);
+
+                MethodInfo keyPress = typeof(MainForm).GetMethod("txtNewName_KeyPress", BindingFlags.NonPublic | BindingFlags.Instance);
+                Find(form, "txtNewName").Text = "Renamed Twice";
+                keyPress.Invoke(form, new object[] { null, new KeyPressEventArgs('a') });
+                Assert.NotEqual(IntPtr.Zero, MainForm.FindWindow(null, "Renamed Once"));
+
+                keyPress.Invoke(form, new object[] { null, new KeyPressEventArgs('\r') });
+                Assert.NotEqual(IntPtr.Zero, MainForm.FindWindow(null, "Renamed Twice"));
+                Assert.Equal("Renamed Twice", Find(form, "txtFindWindow").Text);
             }
         }
     }

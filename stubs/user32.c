@@ -1,0 +1,77 @@
+/* Stand-in for Windows' user32.dll on an X server with no window manager (such as Xvfb), where
+   the top-level windows are the root window's children. Mono resolves DllImport("user32.dll") to
+   this library, libuser32.so, on LD_LIBRARY_PATH. A window handle is the X window's id. */
+#include <X11/Xlib.h>
+#include <X11/Xatom.h>
+#include <string.h>
+
+static Display *display(void)
+{
+    static Display *d;
+    if (!d)
+        d = XOpenDisplay(NULL);
+    return d;
+}
+
+/* X's default error handler ends the program; a window that is gone is an error to report instead. */
+static int failed;
+
+static int note_error(Display *d, XErrorEvent *e)
+{
+    failed = 1;
+    return 0;
+}
+
+static XErrorHandler guard(void)
+{
+    failed = 0;
+    return XSetErrorHandler(note_error);
+}
+
+static int unguard(XErrorHandler old)
+{
+    XSync(display(), False);
+    XSetErrorHandler(old);
+    return !failed;
+}
+
+/* The window's WM_NAME, or NULL; free it with XFree. */
+static char *title(Window w)
+{
+    char *name = NULL;
+    if (w)
+        XFetchName(display(), w, &name);
+    return name;
+}
+
+Window FindWindow(const char *className, const char *windowName)
+{
+    Window root, parent, *children, found = 0;
+    unsigned int count;
+    XErrorHandler old = guard();
+    if (XQueryTree(display(), DefaultRootWindow(display()), &root, &parent, &children, &count)) {
+        /* Topmost first, as Windows searches. */
+        while (count-- > 0 && !found) {
+            char *name = title(children[count]);
+            if (name && strcmp(name, windowName) == 0)
+                found = children[count];
+            XFree(name);
+        }
+        XFree(children);
+    }
+    unguard(old);
+    return found;
+}
+
+int SetWindowText(Window w, const char *text)
+{
+    Display *d = display();
+    XErrorHandler old;
+    if (!w)
+        return 0;
+    old = guard();
+    XStoreName(d, w, text);
+    XChangeProperty(d, w, XInternAtom(d, "_NET_WM_NAME", False), XInternAtom(d, "UTF8_STRING", False), 8,
+                    PropModeReplace, (const unsigned char *)text, strlen(text));
+    return unguard(old);
+}
