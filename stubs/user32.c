@@ -5,6 +5,10 @@
 #include <X11/Xatom.h>
 #include <string.h>
 
+typedef struct { int x, y; } POINT;
+
+#define VK_LBUTTON 0x01
+
 static Display *display(void)
 {
     static Display *d;
@@ -74,4 +78,75 @@ int SetWindowText(Window w, const char *text)
     XChangeProperty(d, w, XInternAtom(d, "_NET_WM_NAME", False), XInternAtom(d, "UTF8_STRING", False), 8,
                     PropModeReplace, (const unsigned char *)text, strlen(text));
     return unguard(old);
+}
+
+int GetWindowText(Window w, char *buffer, int size)
+{
+    XErrorHandler old = guard();
+    char *name = title(w);
+    int length = 0;
+    if (name && size > 0) {
+        strncpy(buffer, name, size - 1);
+        buffer[size - 1] = 0;
+        length = strlen(buffer);
+    } else if (size > 0)
+        buffer[0] = 0;
+    XFree(name);
+    unguard(old);
+    return length;
+}
+
+/* The pointer's place on the root window and its button mask. */
+static unsigned int pointer(POINT *at)
+{
+    Window root, child;
+    int x, y, winX, winY;
+    unsigned int mask = 0;
+    XQueryPointer(display(), DefaultRootWindow(display()), &root, &child, &x, &y, &winX, &winY, &mask);
+    if (at) {
+        at->x = x;
+        at->y = y;
+    }
+    return mask;
+}
+
+int GetCursorPos(POINT *point)
+{
+    pointer(point);
+    return 1;
+}
+
+short GetAsyncKeyState(int key)
+{
+    return key == VK_LBUTTON && (pointer(NULL) & Button1Mask) ? (short)0x8000 : 0;
+}
+
+/* The deepest window at the point, as on Windows. */
+Window WindowFromPoint(POINT point)
+{
+    Display *d = display();
+    Window root = DefaultRootWindow(d), w = root, child;
+    int x, y;
+    XErrorHandler old = guard();
+    while (XTranslateCoordinates(d, root, w, point.x, point.y, &x, &y, &child) && child)
+        w = child;
+    unguard(old);
+    return w;
+}
+
+/* Only GA_ROOT is asked for: the top-level window that holds the window. */
+Window GetAncestor(Window w, unsigned int flags)
+{
+    Window root, parent, *children;
+    unsigned int count;
+    XErrorHandler old = guard();
+    while (XQueryTree(display(), w, &root, &parent, &children, &count)) {
+        if (children)
+            XFree(children);
+        if (!parent || parent == root)
+            break;
+        w = parent;
+    }
+    unguard(old);
+    return w;
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using WindowRenamer;
 using Xunit;
@@ -24,6 +26,21 @@ namespace WindowRenamer.Tests
             target.Show();
             Application.DoEvents();
             return target;
+        }
+
+        static void PumpUntil(Func<bool> done)
+        {
+            Stopwatch waited = Stopwatch.StartNew();
+            while (!done() && waited.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        static void Xdotool(string arguments)
+        {
+            Process.Start("xdotool", arguments).WaitForExit();
         }
 
         [Fact]
@@ -62,6 +79,28 @@ namespace WindowRenamer.Tests
                 keyPress.Invoke(form, new object[] { null, new KeyPressEventArgs('\r') });
                 Assert.NotEqual(IntPtr.Zero, MainForm.FindWindow(null, "Renamed Twice"));
                 Assert.Equal("Renamed Twice", Find(form, "txtFindWindow").Text);
+            }
+        }
+
+        [Fact]
+        public void OpenFinderFillsFindWindowWithTheTitleUnderThePointer()
+        {
+            using (Form target = ShowTarget("Finder Target"))
+            using (MainForm form = new MainForm())
+            {
+                form.Show();
+                Cursor.Position = new Point(500, 350);
+                ((Button)Find(form, "buttonFindWindow")).PerformClick();
+
+                PumpUntil(() => Find(form, "txtFindWindow").Text == "Finder Target");
+                Assert.Equal("Finder Target", Find(form, "txtFindWindow").Text);
+
+                Xdotool("mousedown 1");
+                Thread.Sleep(200);
+                Xdotool("mouseup 1");
+                FieldInfo startedFinder = typeof(MainForm).GetField("startedFinder", BindingFlags.NonPublic | BindingFlags.Static);
+                PumpUntil(() => !(bool)startedFinder.GetValue(null));
+                Assert.False((bool)startedFinder.GetValue(null));
             }
         }
     }
