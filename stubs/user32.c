@@ -2,7 +2,7 @@
    the top-level windows are the root window's children. Mono resolves DllImport("user32.dll") to
    this library, libuser32.so, on LD_LIBRARY_PATH. A window handle is the X window's id. */
 #include <X11/Xlib.h>
-#include <X11/Xatom.h>
+#include <stdio.h>
 #include <string.h>
 
 typedef struct { int x, y; } POINT;
@@ -84,16 +84,10 @@ int GetWindowText(Window w, char *buffer, int size)
 {
     XErrorHandler old = guard();
     char *name = title(w);
-    int length = 0;
-    if (name && size > 0) {
-        strncpy(buffer, name, size - 1);
-        buffer[size - 1] = 0;
-        length = strlen(buffer);
-    } else if (size > 0)
-        buffer[0] = 0;
+    snprintf(buffer, size, "%s", name ? name : "");
     XFree(name);
     unguard(old);
-    return length;
+    return strlen(buffer);
 }
 
 /* The pointer's place on the root window and its button mask. */
