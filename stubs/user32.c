@@ -135,8 +135,7 @@ Window GetAncestor(Window w, unsigned int flags)
     unsigned int count;
     XErrorHandler old = guard();
     while (XQueryTree(display(), w, &root, &parent, &children, &count)) {
-        if (children)
-            XFree(children);
+        XFree(children);
         if (!parent || parent == root)
             break;
         w = parent;
