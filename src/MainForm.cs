@@ -48,6 +48,8 @@ namespace WindowRenamer
             {
                 // A null class name matches any class. The title must match exactly.
                 IntPtr windowHwnd = FindWindow(null, windowName);
+                if (windowHwnd == IntPtr.Zero)
+                    throw new ArgumentException("No window has this title.", nameof(windowName));
                 SetWindowText(windowHwnd, newWindowName);
                 return true;
             }

@@ -38,6 +38,28 @@ namespace WindowRenamer.Tests
             }
         }
 
+        // Clicks the button, closes the modal box that the click shows, and returns that box's title.
+        static string ClickAndCloseModalBox(Button button)
+        {
+            string shown = null;
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                        if (open.Modal)
+                        {
+                            shown = open.Text;
+                            open.Close();
+                            break;
+                        }
+                };
+                timer.Start();
+                button.PerformClick();
+            }
+            return shown;
+        }
+
         static void Xdotool(string arguments)
         {
             Process.Start("xdotool", arguments).WaitForExit();
@@ -79,6 +101,10 @@ namespace WindowRenamer.Tests
                 keyPress.Invoke(form, new object[] { null, new KeyPressEventArgs('\r') });
                 Assert.NotEqual(IntPtr.Zero, MainForm.FindWindow(null, "Renamed Twice"));
                 Assert.Equal("Renamed Twice", Find(form, "txtFindWindow").Text);
+
+                Find(form, "txtFindWindow").Text = "No Such Window";
+                Assert.Equal("ERROR!", ClickAndCloseModalBox((Button)Find(form, "btnRename")));
+                Assert.Equal("No Such Window", Find(form, "txtFindWindow").Text);
             }
         }
 
