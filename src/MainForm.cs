@@ -93,7 +93,14 @@ namespace WindowRenamer
                                 };
                                 // Controls may only be touched on the UI thread, so the update is
                                 // marshalled there and this thread waits for it.
-                                Invoke(threadUpdater);
+                                try
+                                {
+                                    Invoke(threadUpdater);
+                                }
+                                catch (InvalidOperationException)
+                                {
+                                    // The form was closed while the finder ran, so the line is dropped.
+                                }
                             }
                             else
                                 txtFindWindow.Text = line.Substring(1);
@@ -103,7 +110,8 @@ namespace WindowRenamer
 
                     startedFinder = false;
                 };
-                Thread findThread = new Thread(threadStart);
+                // A background thread, so that closing the form ends the program.
+                Thread findThread = new Thread(threadStart) { IsBackground = true };
                 findThread.Start();
             }
         }

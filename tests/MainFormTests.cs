@@ -121,6 +121,10 @@ namespace WindowRenamer.Tests
                 PumpUntil(() => Find(form, "txtFindWindow").Text == "Finder Target");
                 Assert.Equal("Finder Target", Find(form, "txtFindWindow").Text);
 
+                // Closing the form while the finder still prints must not crash the program.
+                form.Close();
+                Cursor.Position = new Point(5, 5);
+                Thread.Sleep(200);
                 Xdotool("mousedown 1");
                 Thread.Sleep(200);
                 Xdotool("mouseup 1");
