@@ -141,7 +141,8 @@ namespace WindowRenamer
                 md5.ComputeHash(File.ReadAllBytes("WindowFinder.exe"));
                 writeFile = BytesToStringHex(md5.Hash) != "794b922b692cf492e3a970ddd4378e4c";
 
-                File.Delete("WindowFinder.exe");
+                if (writeFile)
+                    File.Delete("WindowFinder.exe");
             }
             if (writeFile || !File.Exists("WindowFinder.exe"))
             {
