@@ -108,6 +108,7 @@ namespace WindowRenamer
                         Thread.Sleep(16);
                     }
 
+                    WindowFinderProcess.Dispose();
                     startedFinder = false;
                 };
                 // A background thread, so that closing the form ends the program.
