@@ -37,8 +37,8 @@ namespace WindowRenamer
 
         private void txtNewName_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // 13 is Enter. Sender and args are unused, so nulls are fine.
-            if (e.KeyChar == (char)13)
+            // Sender and args are unused, so nulls are fine.
+            if (e.KeyChar == (char)Keys.Enter)
                 btnRename_Click(null, null);
         }
 
