@@ -123,11 +123,10 @@ namespace WindowRenamer
             for (int i = 0; i < bytes.Length; i++)
             {
                 var bit = bytes[i];
-                // Adding 'W' to a nibble of 10 to 15 gives 'a' to 'f', so the output is lowercase
-                // hex, e.g. 0x3C becomes "3c". This matches the lowercase literal it is compared
-                // with.
-                hexChars[i * 2] = (char)((((bit >> 4) & 0xf) < 0xa) ? (((bit >> 4) & 0xf) + '0') : (((bit >> 4) & 0xf) + 'W'));
-                hexChars[i * 2 + 1] = (char)(((bit & 0xf) < 0xa) ? ((bit & 0xf) + '0') : ((bit & 0xf) + 'W'));
+                // Lowercase hex, e.g. 0x3C becomes "3c", to match the lowercase literal it is
+                // compared with.
+                hexChars[i * 2] = (char)((((bit >> 4) & 0xf) < 0xa) ? (((bit >> 4) & 0xf) + '0') : (((bit >> 4) & 0xf) + 'a' - 10));
+                hexChars[i * 2 + 1] = (char)(((bit & 0xf) < 0xa) ? ((bit & 0xf) + '0') : ((bit & 0xf) + 'a' - 10));
             }
             return new string(hexChars);
         }
