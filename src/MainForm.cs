@@ -122,11 +122,11 @@ namespace WindowRenamer
             char[] hexChars = new char[bytes.Length * 2];
             for (int i = 0; i < bytes.Length; i++)
             {
-                var bit = bytes[i];
+                var currentByte = bytes[i];
                 // Lowercase hex, e.g. 0x3C becomes "3c", to match the lowercase literal it is
                 // compared with.
-                hexChars[i * 2] = (char)((((bit >> 4) & 0xf) < 0xa) ? (((bit >> 4) & 0xf) + '0') : (((bit >> 4) & 0xf) + 'a' - 10));
-                hexChars[i * 2 + 1] = (char)(((bit & 0xf) < 0xa) ? ((bit & 0xf) + '0') : ((bit & 0xf) + 'a' - 10));
+                hexChars[i * 2] = (char)((((currentByte >> 4) & 0xf) < 0xa) ? (((currentByte >> 4) & 0xf) + '0') : (((currentByte >> 4) & 0xf) + 'a' - 10));
+                hexChars[i * 2 + 1] = (char)(((currentByte & 0xf) < 0xa) ? ((currentByte & 0xf) + '0') : ((currentByte & 0xf) + 'a' - 10));
             }
             return new string(hexChars);
         }
