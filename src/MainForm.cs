@@ -146,7 +146,7 @@ namespace WindowRenamer
             }
             if (writeFile || !File.Exists("WindowFinder.exe"))
             {
-                using (System.IO.Stream file = thisExe.GetManifestResourceStream("WindowRenamer.ReturnWindow.exe"))
+                using (Stream file = thisExe.GetManifestResourceStream("WindowRenamer.ReturnWindow.exe"))
                 {
                     // CreateNew throws if the file already exists, so this relies on the delete
                     // above having removed any earlier copy.
